@@ -30,7 +30,7 @@ public class WaveCombine: WaveDisplay
 		float t = 0.0f;
 		while (t < 1.0f)
 		{
-			t += scale*Time.deltaTime;
+			t = Mathf.Clamp01(t + scale*Time.deltaTime);
 
 			// Points of wave1 not yet slid in; it falls from wave1.Length to 0 as t goes 0 to 1.
 			// Example: 1500 points at t=0.4 gives 900.
