@@ -47,11 +47,11 @@ public partial class GameTests
 		Load("titleScene");
 		MainMenu menu = Scenes.menu;
 		menu.PlayButton();
-		Program.Run(2.5f);
+		Program.Run(0.05f);
 		Color during = menu.fadePanel.color;
 		menu.PlayButton();
 		Assert.Equal(during, menu.fadePanel.color);
-		Program.Run(2.4f);
+		Program.Run(4.85f);
 		Assert.Equal("titleScene", SceneManager.GetActiveScene().name);
 		Program.Run(0.2f);
 		Assert.Equal("main", SceneManager.GetActiveScene().name);
