@@ -176,8 +176,11 @@ public partial class GameTests
 	}
 
 	// Beside each other at first, then over each other with overlapping samples summed.
-	static void AssertCombines(WaveCombine combine, Vector3[] master, Vector3[] puzzle)
+	static void AssertCombines(WaveCombine combine)
 	{
+		Vector2 bounds = combine.GetComponent<BoxCollider2D>().size;
+		Vector2[] master = WaveGenerator.GetWave(WaveGenerator.yValMaster, bounds, 1500);
+		Vector2[] puzzle = WaveGenerator.GetWave(WaveGenerator.yValPuzzle, bounds, 1500);
 		Vector3[] points = Points(combine);
 		Assert.True(points.Length > 2900);
 		Assert.Equal(puzzle[0].y, points[0].y, 3);
@@ -194,21 +197,16 @@ public partial class GameTests
 		Load("main");
 		Controller c = Controller._;
 		Program.Drag(c.circJem, 100, -200);
-		Vector2 bounds = c.combineWave.GetComponent<BoxCollider2D>().size;
-		Vector3[] master = Array.ConvertAll(WaveGenerator.GetWave(WaveGenerator.yValMaster, bounds, 1500), p => (Vector3)p);
-		Vector3[] puzzle = Array.ConvertAll(WaveGenerator.GetWave(WaveGenerator.yValPuzzle, bounds, 1500), p => (Vector3)p);
 		c.combineWave.gameObject.SetActive(true);
 		c.combineWave.Animate();
-		AssertCombines(c.combineWave, master, puzzle);
+		AssertCombines(c.combineWave);
 		c.combineWave.gameObject.SetActive(false);
 
 		Program.Drag(c.circJem, 25, -50);
-		master = Array.ConvertAll(WaveGenerator.GetWave(WaveGenerator.yValMaster, bounds, 1500), p => (Vector3)p);
-		puzzle = Array.ConvertAll(WaveGenerator.GetWave(WaveGenerator.yValPuzzle, bounds, 1500), p => (Vector3)p);
 		Program.Run(2.9f);
 		for (int i = 0; i < 20 && !c.combineWave.gameObject.activeSelf; i++) Engine.Frame(Program.frameTime);
 		Assert.True(c.combineWave.gameObject.activeSelf);
-		AssertCombines(c.combineWave, master, puzzle);
+		AssertCombines(c.combineWave);
 		Program.Run(2);
 		Assert.False(c.combineWave.gameObject.activeSelf);
 	}
