@@ -1,6 +1,5 @@
 // Plain stand-in for the Unity engine: the frame loop, time, input, scenes and the player.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -25,8 +24,14 @@ namespace UnityEngine
 			Time.frameCount++;
 			foreach (GameObject o in objects.ToArray())
 				if (o.activeSelf) AwakeAll(o);
-			Call(b => b.awoken && !b.started, b => { b.started = true; return "Start"; });
-			Call(b => b.started, b => "Update");
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.awoken && !b.started)
+				{
+					b.started = true;
+					Invoke(b, "Start");
+				}
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.started) Invoke(b, "Update");
 			foreach (Coroutine c in coroutines.ToArray())
 				if (c.owner.destroyed) coroutines.Remove(c);
 				else if (Ready(c))
@@ -51,14 +56,12 @@ namespace UnityEngine
 			}
 		}
 
-		static void Call(Func<MonoBehaviour, bool> when, Func<MonoBehaviour, string> name)
+		// The behaviours of the active objects, each checked as the pass reaches it.
+		static IEnumerable<MonoBehaviour> Behaviours()
 		{
 			foreach (GameObject o in objects.ToArray())
 				foreach (Component c in o.components.ToArray())
-				{
-					MonoBehaviour b = c as MonoBehaviour;
-					if (b != null && o.activeSelf && when(b)) Invoke(b, name(b));
-				}
+					if (o.activeSelf && c is MonoBehaviour) yield return (MonoBehaviour)c;
 		}
 
 		internal static void AwakeAll(GameObject o)
