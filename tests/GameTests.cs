@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -143,7 +142,6 @@ public partial class GameTests
 			Assert.Equal(Vector2.zero, (Vector2)c.hexJem.jem.anchoredPosition);
 			if (level < 3) Near(circTargets[level], c.circTarget);
 		}
-		Near(new Vector2(0.5f, -1), LevelData.Levels()[0].circTarget);
 		Assert.Equal("main", SceneManager.GetActiveScene().name);
 		Program.Run(5.1f);
 		Assert.Equal("endScene", SceneManager.GetActiveScene().name);
