@@ -42,6 +42,8 @@ public class JemSlider: Selectable
 	{
 		base.OnPointerUp(eventData);
 		followCursor = false;
+		// Sends the last shown position, which Update's lagging push has not yet sent.
+		SetJemBounds(type);
 		sound.volume = 0.0f;
 	}
 
