@@ -76,16 +76,16 @@ public class Controller: MonoBehaviour
 				wait -= Time.deltaTime;
 				yield return null;
 			}
-			GameObject tempSucessSound = (GameObject) Instantiate(sucessSound);
+			GameObject tempSucessSound = Instantiate(sucessSound);
 			combineWave.gameObject.SetActive(true);
 			// Waits for the full combine animation, 1 second plus a 2 second hold, before showing
 			// the next puzzle.
 			yield return StartCoroutine(combineWave.Animation());
 			combineWave.gameObject.SetActive(false);
 			Destroy(tempSucessSound);
-			GameObject tempPuzzleSound = (GameObject) Instantiate(newPuzzleSound);
+			GameObject tempPuzzleSound = Instantiate(newPuzzleSound);
 			Destroy(tempPuzzleSound, 4.0f);
-			GameObject tempXplodeSound = (GameObject) Instantiate(xplodeParticles);
+			GameObject tempXplodeSound = Instantiate(xplodeParticles);
 			Destroy(tempXplodeSound, 3.0f);
 		}
 

@@ -17,9 +17,9 @@ namespace UnityEngine
 		public override bool Equals(object o) { return this == o as Object; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
-			return new GameObject(((GameObject)original).name + "(Clone)");
+			return (T)(Object)new GameObject(((GameObject)(Object)original).name + "(Clone)");
 		}
 
 		// Removed at the end of the frame, or t seconds later.
