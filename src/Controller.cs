@@ -85,8 +85,8 @@ public class Controller: MonoBehaviour
 			Destroy(tempSucessSound);
 			GameObject tempPuzzleSound = Instantiate(newPuzzleSound);
 			Destroy(tempPuzzleSound, 4.0f);
-			GameObject tempXplodeSound = Instantiate(xplodeParticles);
-			Destroy(tempXplodeSound, 3.0f);
+			GameObject tempXplodeParticles = Instantiate(xplodeParticles);
+			Destroy(tempXplodeParticles, 3.0f);
 		}
 
 		// Resetting the jems pushes zero into hex, circ and tri, which clears the solved state
