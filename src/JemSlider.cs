@@ -23,8 +23,7 @@ public class JemSlider: Selectable
 	}
 
 	public void InitJems(){
-		Vector2 temp = Vector2.zero;
-		jem.anchoredPosition = temp;
+		jem.anchoredPosition = Vector2.zero;
 		glowObject.SetActive(false);
 		SetJemBounds(type);
 	}
@@ -69,7 +68,7 @@ public class JemSlider: Selectable
 	public void TestJemBounds()
 	{
 		Vector2 sizeDelta = jem.parent.GetComponent<RectTransform>().sizeDelta;
-		Vector2 pos = (Vector2) jem.localPosition;
+		Vector2 pos = jem.localPosition;
 		if (pos.x < -sizeDelta.x*0.5f) pos.x = -sizeDelta.x*0.5f;
 		else if (pos.x > sizeDelta.x*0.5f) pos.x = sizeDelta.x*0.5f;
 		if (pos.y < -sizeDelta.y*0.5f) pos.y = -sizeDelta.y*0.5f;
