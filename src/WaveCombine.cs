@@ -17,8 +17,7 @@ public class WaveCombine: WaveDisplay
 	public System.Collections.IEnumerator Animation()
 	{
 		animating = true;
-		var task = StartCoroutine(CombineWaves(1.0f, WaveGenerator.GetWave(WaveGenerator.yValMaster, m_bounds, 1500), WaveGenerator.GetWave(WaveGenerator.yValPuzzle, m_bounds, 1500)));
-		yield return task;
+		yield return StartCoroutine(CombineWaves(1.0f, WaveGenerator.GetWave(WaveGenerator.yValMaster, m_bounds, 1500), WaveGenerator.GetWave(WaveGenerator.yValPuzzle, m_bounds, 1500)));
 		yield return new WaitForSeconds(2.0f);
 		animating = false;
 	}
