@@ -3,7 +3,7 @@ using UnityEngine;
 public class WaveGenerator
 {
     // determines what yVal method will be used to generate the points for the wave
-    public delegate float yValMethod(float percentage);
+    public delegate float yValMethod(float xVal);
 
     /// <summary>
     /// Generates the points for a line.
@@ -42,18 +42,18 @@ public class WaveGenerator
 
     private static yValMethod testWaveMethod;
 
-    public static float yValPuzzle(float yVal)
+    public static float yValPuzzle(float xVal)
     {
         //This function differs from yValMaster as:
         // 1. it calculates the overlapping waveform for the target to hit
         // 2. the group of waveforms is inverted (-1)
 
-        float y1 =  CreateWaveForms.squareWave(yVal, Controller._.hexTarget.x,  Controller._.hexTarget.y) *
+        float y1 =  CreateWaveForms.squareWave(xVal, Controller._.hexTarget.x,  Controller._.hexTarget.y) *
             Mathf.Abs(Controller._.hexTarget.y);
 
-        float y2 = CreateWaveForms.sineWave(yVal, Controller._.circTarget.x, Controller._.circTarget.y) *
+        float y2 = CreateWaveForms.sineWave(xVal, Controller._.circTarget.x, Controller._.circTarget.y) *
             Mathf.Abs(Controller._.circTarget.y);
-        float y3 = CreateWaveForms.triangleWave(yVal, Controller._.triTarget.x, Controller._.triTarget.y) *
+        float y3 = CreateWaveForms.triangleWave(xVal, Controller._.triTarget.x, Controller._.triTarget.y) *
             Mathf.Abs(Controller._.triTarget.y);
 
         // Dividing by the weight sum, clamped to at least 1, keeps a blend of unit waves within
@@ -65,29 +65,29 @@ public class WaveGenerator
     /// <summary>
     /// Same weighted blend as yValPuzzle, using the player's wave settings and without inversion.
     /// </summary>
-    public static float yValMaster(float yVal)
+    public static float yValMaster(float xVal)
     {
-        return (yValHex(yVal) * Mathf.Abs(Controller._.hex.y) +
-            yValCirc(yVal) * Mathf.Abs(Controller._.circ.y) +
-            yValTri(yVal) * Mathf.Abs(Controller._.tri.y)) / 
+        return (yValHex(xVal) * Mathf.Abs(Controller._.hex.y) +
+            yValCirc(xVal) * Mathf.Abs(Controller._.circ.y) +
+            yValTri(xVal) * Mathf.Abs(Controller._.tri.y)) / 
             Mathf.Clamp(Mathf.Abs(Controller._.hex.y) + Mathf.Abs(Controller._.circ.y) + 
             Mathf.Abs(Controller._.tri.y), 1, float.MaxValue);
     }
 
 
-    public static float yValHex(float yVal)
+    public static float yValHex(float xVal)
     {
-        return CreateWaveForms.squareWave(yVal, Controller._.hex.x, Controller._.hex.y);
+        return CreateWaveForms.squareWave(xVal, Controller._.hex.x, Controller._.hex.y);
     }
 
-    public static float yValCirc(float yVal)
+    public static float yValCirc(float xVal)
     {
-        return CreateWaveForms.sineWave(yVal, Controller._.circ.x, Controller._.circ.y);
+        return CreateWaveForms.sineWave(xVal, Controller._.circ.x, Controller._.circ.y);
     }
 
-    public static float yValTri(float yVal)
+    public static float yValTri(float xVal)
     {
-        return CreateWaveForms.triangleWave(yVal, Controller._.tri.x, Controller._.tri.y);
+        return CreateWaveForms.triangleWave(xVal, Controller._.tri.x, Controller._.tri.y);
     }
 
     // for testing
@@ -99,8 +99,8 @@ public class WaveGenerator
         return GetWave(testWaveMethod, bounds);
     }
 
-    private static float TestPoint(float percentage)
+    private static float TestPoint(float xVal)
     {
-        return Mathf.Sin(percentage);
+        return Mathf.Sin(xVal);
     }
 }
